@@ -1,0 +1,191 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Rolls one die, reads its top face once it rests and reports it to DiceManager. After all dice
+/// are rolled, clicks select or deselect it for scoring.
+/// </summary>
+public class DiceObject : MonoBehaviour {
+	private GameManager mGameManager;
+	private DiceManager mDiceManager;
+	public bool _bIsSelected;
+	public bool _bIsStatic;
+	//state of dice when it stoped after roll
+	public Vector3 _fRolledPos;
+	public Vector3 _fRolledAngle;
+	//state when a dice is selected
+	public Vector3 _fSelectedStateAngle;
+	private int n;
+	private int miCurrentPosInArray;
+	private bool mbFlag;
+	private float mfWidthRatio = 1.0f;
+	private float mfHegithRatio = 1.0f;
+	// Use this for initialization
+	void Start () {
+
+		mGameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
+		// The manager is found by its instantiated name, so this only works while the spawned
+		// object keeps the "(Clone)" suffix.
+		mDiceManager = GameObject.Find( "DiceManager(Clone)").GetComponent<DiceManager>();
+
+		mfWidthRatio = mGameManager._fWidthRatio;
+		mfHegithRatio = mGameManager._fHeightRatio;
+
+		// The height ratio scales all three axes, so the die stays a cube.
+		transform.localScale = new Vector3(transform.localScale.x* mfHegithRatio, transform.localScale.y* mfHegithRatio, transform.localScale.z* mfHegithRatio);
+		transform.eulerAngles = new Vector3 (Random.Range (0, 360), Random.Range (0, 360), Random.Range (0, 360));
+	
+		// After 3 seconds the die turns kinematic even if it is still moving.
+		StartCoroutine ("DiceKinamaticDealy");
+
+	}
+
+	void Update () {
+		// The face is read only once, after the rigidbody first sleeps.
+		if (rigidbody.IsSleeping () && ! mbFlag) {
+			diceFace ();
+		}
+
+	}
+
+	/// <summary>
+	/// The local axis closest to world up gives the face, and its sign picks the end. For example,
+	/// transform.up·up = 1 gives 5 and -1 gives 2. Ties never go to the right axis.
+	/// </summary>
+	void diceFace () {
+		Vector3 up = Vector3.up;
+		float resR = Vector3.Dot (transform.right, up);
+		float resU = Vector3.Dot (transform.up, up);
+		float resF = Vector3.Dot (transform.forward, up);
+
+		float absResR = Mathf.Abs (resR);
+		float absResU = Mathf.Abs (resU);
+		float absResF = Mathf.Abs (resF);
+
+
+		if (absResR > absResU) {
+			if (absResR > absResF) {
+				n = resR > 0 ? 4 : 3;
+				if(n==4){
+					_fSelectedStateAngle = new Vector3(0,0,90);
+				}
+				if(n==3){
+					_fSelectedStateAngle = new Vector3(0,0,270);
+				}
+			} else {
+				n =  resF > 0 ? 1 : 6;
+				if(n==1){
+					_fSelectedStateAngle = new Vector3(270,0,0);
+				}
+				if(n==6){
+					_fSelectedStateAngle = new Vector3(90,0,0);
+				}
+			}
+		} else  if (absResU > absResF) {
+			n = resU > 0 ? 5 : 2;
+			if(n==5){
+				_fSelectedStateAngle = new Vector3(0,0,0);
+			}
+			if(n==2){
+				_fSelectedStateAngle = new Vector3(0,0,180);
+			}
+		} else {
+			n =  resF > 0 ? 1 : 6;
+			if(n==1){
+				_fSelectedStateAngle = new Vector3(270,0,0);
+			}
+			if(n==6){
+				_fSelectedStateAngle = new Vector3(90,0,0);
+			}
+		}
+
+		// This is set before reporting, so the next Update cannot report again.
+		mbFlag = true;
+		mDiceManager.UpdateValueinDice (n);
+	}
+
+	public int GetDiceFaceValue(){
+		return n;
+	}
+
+	public void SetPosOfObjInList(int mPos){
+		miCurrentPosInArray = mPos;
+	}
+
+	public int GetPosOfObjInList(){
+		return miCurrentPosInArray;
+	}
+
+	public void SetAsStaticObj(){
+		_bIsStatic = true;
+	}
+
+	public void ObjectSelected(){
+
+		if (!_bIsSelected && mbFlag  && !mDiceManager._IsFarkle && mDiceManager.GetIsAllDiceRolled()) {
+			_bIsSelected = true;
+			// The rolled pose is saved before rotating, so a deselect restores it exactly.
+			_fRolledPos = transform.position;
+			_fRolledAngle = transform.eulerAngles;
+			mDiceManager.Score(n, gameObject);
+			transform.eulerAngles = _fSelectedStateAngle;
+			// Kinematic keeps physics from tipping the die out of its shown face.
+			transform.rigidbody.isKinematic = true;
+			mGameManager.PlayBtnSound("DiceSelection");
+
+		} else if (_bIsSelected && mbFlag && !_bIsStatic && !mDiceManager._IsFarkle && mDiceManager.GetIsAllDiceRolled()) {
+			_bIsSelected = false;
+			mDiceManager.ReduceSocre(n, gameObject);
+			transform.position = _fRolledPos;
+			transform.eulerAngles = _fRolledAngle;
+			mGameManager.PlayBtnSound("DiceSelection");
+		}
+	}
+
+	void OnCollisionEnter (Collision other){
+		if (other.gameObject.name == "BorderUp") {
+			transform.rigidbody.velocity = Vector3.forward * 2f;
+		}
+		if (other.gameObject.name == "BorderUp1") {
+			transform.rigidbody.velocity = Vector3.forward * 3f;
+		}
+		if (other.gameObject.name == "BorderLeft") {
+			transform.rigidbody.velocity = Vector3.right * 2f;
+		}
+		if (other.gameObject.name == "BorderRight") {
+			transform.rigidbody.velocity = Vector3.left * 2f;
+		}
+		if (other.gameObject.name == "BorderDown") {
+			transform.rigidbody.velocity = -Vector3.forward * 3f;
+		}
+		// Once settled, it nudges a moving die away so that die does not rest against it.
+		if (mbFlag && other.gameObject.name == "dieTemp(Clone)"  && other.rigidbody.isKinematic ==false) {
+			other.rigidbody.velocity = new Vector3(0.2f,0.1f,0.2f);
+		}
+	}
+
+	void OnCollisionStay (Collision other){
+		if (mbFlag) {
+			if (other.gameObject.name == "BorderUp") {
+				transform.rigidbody.velocity = Vector3.forward * 1f;
+			}
+			if (other.gameObject.name == "BorderUp1") {
+				transform.rigidbody.velocity = Vector3.forward * 1.5f;
+			}
+			if (other.gameObject.name == "BorderLeft") {
+				transform.rigidbody.velocity = Vector3.right * 1f;
+			}
+			if (other.gameObject.name == "BorderRight") {
+				transform.rigidbody.velocity = Vector3.left * 1f;
+			}
+			if (other.gameObject.name == "BorderDown") {
+				transform.rigidbody.velocity = -Vector3.forward * 3f;
+			}
+		}
+	}
+
+	IEnumerator DiceKinamaticDealy(){
+		yield return new WaitForSeconds (3f);
+		transform.rigidbody.isKinematic = true;
+	}
+}
