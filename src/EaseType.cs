@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum EaseType
+{
+	EaseIn,
+	EaseOut,
+	EaseInOut
+}
