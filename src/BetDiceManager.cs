@@ -28,7 +28,7 @@ public class BetDiceManager : MonoBehaviour {
 
 	public int miTempCount;
 	public int miNoOfDiceInThisTurn = 6;
-	public int _TurnNo 	= -1;
+	public int _TurnNo 	= 0;
 	public int _RoundNo = 1;
 	
 	public bool _IsFarkle;

@@ -65,7 +65,7 @@ public class DiceManager : MonoBehaviour {
 
     public int      miNoOfDiceInThisTurn = 6;
 
-    public int      _TurnNo = -1;
+    public int      _TurnNo = 0;
 	public int      _RoundNo = 1;
 
     public int      miDiceLeft = 0;

@@ -1,6 +1,7 @@
 // Stand-ins for Unity's camera and physics, plain: an orthographic camera looking down on the
 // table (100 pixels a unit), boxes taken from each collider's position, rotation and scale, and
-// rigidbodies that fall, slide, push out of the boxes they touch and come to rest. Not PhysX.
+// rigidbodies that fall, slide, push out of the boxes they touch (and apart from each other) and
+// come to rest. Not PhysX.
 using System;
 using System.Collections.Generic;
 
@@ -146,7 +147,8 @@ namespace UnityEngine
 		}
 
 		// One step: gravity, move, push out of every box it overlaps (the die is taken as a ball
-		// of half its smallest side), slide with friction on the floor, and report contacts.
+		// of half its smallest side) and away from other bodies, slide with friction on the floor,
+		// and report contacts.
 		internal void Step(float dt, List<Collider> colliders)
 		{
 			Collider own = collider;
@@ -162,12 +164,15 @@ namespace UnityEngine
 			{
 				if (other.gameObject == gameObject)
 					continue;
-				Vector3 away = t.position - other.ClosestPoint(t.position);
-				float distance = away.magnitude;
-				if (distance >= radius)
+				// Another body is met side by side, as a disc on the table, so dice never stack.
+				bool body = other.rigidbody != null;
+				Vector3 away = body ? new Vector3(t.position.x - other.transform.position.x, 0, t.position.z - other.transform.position.z)
+					: t.position - other.ClosestPoint(t.position);
+				float distance = away.magnitude, reach = body ? 2 * radius : radius;
+				if (distance >= reach)
 					continue;
-				Vector3 normal = distance > 1e-5f ? away / distance : Vector3.up;
-				t.position += normal * (radius - distance);
+				Vector3 normal = distance > 1e-5f ? away / distance : body ? Vector3.right : Vector3.up;
+				t.position += normal * (reach - distance);
 				float into = Vector3.Dot(mVelocity, normal);
 				if (into < 0)
 					mVelocity -= normal * into;
