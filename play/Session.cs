@@ -109,7 +109,7 @@ public sealed class Session
 		// The slider's rectangle is laid out for 1024x768, GUI coordinates from the top left.
 		float sx = UnityEngine.Screen.width / 1024f, sy = UnityEngine.Screen.height / 768f;
 		Rect r = bar.frameRect;
-		Engine.Touch(new Vector3((r.x + fraction * r.width) * sx, UnityEngine.Screen.height - (r.y + r.height / 2) * sy, 0));
+		Engine.Touch(new Vector3((r.x + Mathf.Min(fraction * r.width, r.width - 0.01f)) * sx, UnityEngine.Screen.height - (r.y + r.height / 2) * sy, 0));
 		Engine.Run(Moment);
 		return "slid " + name + " to " + fraction.ToString(CultureInfo.InvariantCulture);
 	}
@@ -162,6 +162,10 @@ public sealed class Session
 			else if (go.guiText != null && go.guiText.enabled && go.guiText.text != "")
 			{
 				line = go.name + ": " + go.guiText.text.Replace("\n", " / ");
+			}
+			else if (go.guiTexture != null && go.guiTexture.enabled)
+			{
+				line = "picture " + go.name + " (" + (go.guiTexture.texture == null ? "none" : go.guiTexture.texture.name) + ")";
 			}
 			if (line == null)
 				continue;

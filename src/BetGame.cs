@@ -165,10 +165,9 @@ public class BetGame : GUIItemsManager {
 
     private void UpdateMultiplierText(float Value)
     {
-        // Value is the slider fraction (0..1). It is bucketed in steps of 0.09, so 0.2 gives
-        // bucket 2 (7000 points, 4x). From about 0.54 the bucket is 6 or more, no case matches,
-        // and the previous score and multiplier stay in place.
-        int tMultiplierValue = (int)(Value / 0.09f);
+        // Value is the slider fraction (0..1). It is bucketed in six steps of about 0.1667 that
+        // span the whole bar, so 0.2 gives bucket 1 (6000 points, 2x) and 1.0 gives bucket 5.
+        int tMultiplierValue = (int)(Value / 0.1667f);
 
         switch (tMultiplierValue)
         {

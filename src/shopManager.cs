@@ -261,8 +261,8 @@ public class ShopManager : GUIItemsManager
 	
 	public void ResetCounts()
 	{
-		// The cached balance is reloaded from DataHandler by the next UpdateText.
-		miCurrentChipCount = 0;
+		// The cached balance is reloaded from DataHandler, so the next purchase is checked against it.
+		miCurrentChipCount = DataHandler.GetChipCount();
 		miTempPowerUpCount = 0;
 		UpdatePowerUpPurchaseText();
 		EnableBtns();
