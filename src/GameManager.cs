@@ -206,7 +206,8 @@ public class GameManager : MonoBehaviour {
 	
 	public void SetIsAdsRemoved()
 	{
-		
+		mbIsAdsRemoved = true;
+		DataHandler.SetIsAdsRemoved(1);
 	}
 	
 	public void SubmitScoreToGameCentre(int miscore) 

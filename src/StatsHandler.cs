@@ -7,33 +7,26 @@ namespace FBKit
 	
 	public static class StatsHandler
 	{
-		static JsonArray mStats;
-		
 		public static JsonArray getStats()
 		{
-			if(mStats == null)
+			string lSaved = PlayerPrefs.GetString("Stats");
+			if(string.IsNullOrEmpty(lSaved))
 			{
-				string lSaved = PlayerPrefs.GetString("Stats");
-				if(string.IsNullOrEmpty(lSaved))
-				{
-					mStats = new JsonArray();
-				}
-				else
-				{
-					mStats = JsonNode.Parse(lSaved).AsArray();
-				}
+				return new JsonArray();
 			}
-			return mStats;
+			return JsonNode.Parse(lSaved).AsArray();
 		}
 		
 		public static void enterStats(string json)
 		{
-			getStats().Add(JsonNode.Parse(json));
+			JsonArray lStats = getStats();
+			lStats.Add(JsonNode.Parse(json));
+			PlayerPrefs.SetString("Stats", lStats.ToJsonString());
 		}
 		
 		public static void saveStats()
 		{
-			PlayerPrefs.SetString("Stats", getStats().ToJsonString());
+			PlayerPrefs.Save();
 		}
 	}
 }

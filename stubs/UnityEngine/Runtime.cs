@@ -113,11 +113,17 @@ namespace UnityEngine
 			Set(key, value);
 		}
 
+		/// <summary>Every change is written at once; Save writes again.</summary>
+		public static void Save()
+		{
+			if (sPath != null)
+				File.WriteAllText(sPath, JsonSerializer.Serialize(sValues, new JsonSerializerOptions { WriteIndented = true }));
+		}
+
 		static void Set(string key, object value)
 		{
 			sValues[key] = JsonSerializer.SerializeToElement(value);
-			if (sPath != null)
-				File.WriteAllText(sPath, JsonSerializer.Serialize(sValues, new JsonSerializerOptions { WriteIndented = true }));
+			Save();
 		}
 	}
 }
