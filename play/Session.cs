@@ -109,7 +109,7 @@ public sealed class Session
 		// The slider's rectangle is laid out for 1024x768, GUI coordinates from the top left.
 		float sx = UnityEngine.Screen.width / 1024f, sy = UnityEngine.Screen.height / 768f;
 		Rect r = bar.frameRect;
-		Engine.Touch(new Vector3((r.x + Mathf.Min(fraction * r.width, r.width - 0.01f)) * sx, UnityEngine.Screen.height - (r.y + r.height / 2) * sy, 0));
+		Engine.Touch(new Vector3((r.x + fraction * r.width) * sx, UnityEngine.Screen.height - (r.y + r.height / 2) * sy, 0));
 		Engine.Run(Moment);
 		return "slid " + name + " to " + fraction.ToString(CultureInfo.InvariantCulture);
 	}

@@ -154,7 +154,7 @@ namespace UnityEngine
 			Rect r = Offset(position);
 			Vector3 pointer = Input.mousePosition;
 			Vector2 gui = new Vector2(pointer.x, Screen.height - pointer.y);
-			if (Input.sDown && r.Contains(gui))
+			if (Input.sDown && gui.x >= r.x && gui.x <= r.x + r.width && gui.y >= r.y && gui.y <= r.y + r.height)
 				value = leftValue + Mathf.Clamp01((gui.x - r.x) / r.width) * (rightValue - leftValue);
 			StandIn.Engine.Drawn.Add(string.Format("slider {0:F1} of {1:F0}..{2:F0}", value, leftValue, rightValue));
 			return value;
