@@ -153,13 +153,22 @@ public static class Scene
 			mZ = z;
 		}
 
-		public float Z { get { return mZ; } }
-
 		public Vector3 Next()
 		{
 			int i = miNext++;
 			return new Vector3(mX + (i % miColumns) * mDx, mY - (i / miColumns) * mDy, mZ);
 		}
+	}
+
+	/// <summary>The grid of a full screen, and of an overlay drawn in front of one.</summary>
+	static Grid ScreenGrid()
+	{
+		return new Grid(0.15f, 0.9f, 0.23f, 0.08f, 4, 1);
+	}
+
+	static Grid OverlayGrid()
+	{
+		return new Grid(0.15f, 0.92f, 0.23f, 0.07f, 4, 3);
 	}
 
 	static GameObject NewScreen<T>(string name, out T manager) where T : Component
@@ -245,7 +254,7 @@ public static class Scene
 		freeChips.AddComponent<ScoreText>()._EndPos = new Vector3(0.15f, 0.5f, 6);
 		menu._pFreeChips = Asset(freeChips);
 
-		Grid grid = new Grid(0.15f, 0.9f, 0.23f, 0.08f, 4, 1);
+		Grid grid = ScreenGrid();
 		Buttons(screen, grid, "PlayBtn", "BetBtn", "AchivementsBtn", "GameCentreBtn", "GetBonus", "GetChips", "GetPowerUp", "HelpBtn", "StatsBtn");
 		GameObject toggle = Item(screen, "SoundBtn", grid.Next());
 		toggle.tag = "ToggleButton";
@@ -428,7 +437,7 @@ public static class Scene
 		trophy._EndPos = new Vector3(0.5f, 0.6f, 6);
 		trophy._EndScale = new Vector2(0.2f, 0.1f);
 		complete._pNewHighScore = Asset(badge);
-		Grid grid = new Grid(0.15f, 0.9f, 0.23f, 0.08f, 4, 1);
+		Grid grid = ScreenGrid();
 		Labels(screen, grid, "ChipCount", "PowerUpCount", "HighScore", "YourScore");
 		Buttons(screen, grid, "PlayAgainBtn", "HomeBtn", "GetChips", "GetPowerUp");
 		return Asset(screen);
@@ -442,7 +451,7 @@ public static class Scene
 		complete._SmileyLost = Tex("SmileyLost");
 		complete._pShopScreenManager = helpManager;
 		complete._pSubScreenManager = infoShopManager;
-		Grid grid = new Grid(0.15f, 0.9f, 0.23f, 0.08f, 4, 1);
+		Grid grid = ScreenGrid();
 		Label(screen, grid, "Result", "");
 		Picture(screen, grid, "Smily").AddComponent<OneTimeScaling>();
 		Labels(screen, grid, "ChipCount", "PowerUpCount", "BetChips", "YourScore", "BetScore");
@@ -455,7 +464,7 @@ public static class Scene
 		ShopManager shop;
 		GameObject screen = NewScreen(name, out shop);
 		shop._pSubScreenManager = infoShopManager;
-		Grid grid = new Grid(0.15f, 0.92f, 0.23f, 0.07f, 4, 3);
+		Grid grid = OverlayGrid();
 		Picture(screen, grid, "BGChipPackage");
 		Picture(screen, grid, "BGPowerUpPackage");
 		Labels(screen, grid, "ChipCount", "PowerUpCount");
@@ -477,7 +486,7 @@ public static class Scene
 		HowToPlay help;
 		GameObject screen = NewScreen("HowToPlay", out help);
 		help._tBG = new[] { Tex("HowToPlay1"), Tex("HowToPlay2"), Tex("HowToPlay3") };
-		Grid grid = new Grid(0.15f, 0.92f, 0.23f, 0.07f, 4, 3);
+		Grid grid = OverlayGrid();
 		Picture(screen, grid, "BG").guiTexture.texture = help._tBG[0];
 		Buttons(screen, grid, "PreviousBtn", "NextBtn", "BackBtn");
 		return Asset(screen);
@@ -487,7 +496,7 @@ public static class Scene
 	{
 		StatsScreen stats;
 		GameObject screen = NewScreen("Stats", out stats);
-		Grid grid = new Grid(0.15f, 0.92f, 0.23f, 0.07f, 4, 3);
+		Grid grid = OverlayGrid();
 		Label(screen, grid, "StatsText", "");
 		Button(screen, grid, "BackBtn");
 		return Asset(screen);
@@ -497,7 +506,7 @@ public static class Scene
 	{
 		OptionsMenu options;
 		GameObject screen = NewScreen("Options", out options);
-		Buttons(screen, new Grid(0.15f, 0.92f, 0.23f, 0.07f, 4, 3), "CloseBtn", "HomeBtn", "ShopBtn", "HowToPlayBtn");
+		Buttons(screen, OverlayGrid(), "CloseBtn", "HomeBtn", "ShopBtn", "HowToPlayBtn");
 		return Asset(screen);
 	}
 
@@ -505,7 +514,7 @@ public static class Scene
 	{
 		InfoQuit quit;
 		GameObject screen = NewScreen("InfoQuit", out quit);
-		Grid grid = new Grid(0.15f, 0.92f, 0.23f, 0.07f, 4, 3);
+		Grid grid = OverlayGrid();
 		Label(screen, grid, "InfoText", "");
 		Buttons(screen, grid, "Yes", "No");
 		return Asset(screen);

@@ -39,7 +39,7 @@ namespace StandIn
 		public static readonly List<string> Errors = new List<string>();
 
 		public static bool HasQuit { get; internal set; }
-		public static float Now { get { return sFrame * FrameTime; } }
+		static float Now { get { return sFrame * FrameTime; } }
 
 		public static IEnumerable<GameObject> SceneObjects
 		{

@@ -24,7 +24,6 @@ namespace UnityEngine
 		public string tag
 		{
 			get { return mGameObject.tag; }
-			set { mGameObject.tag = value; }
 		}
 
 		public T GetComponent<T>() where T : Component

@@ -14,11 +14,6 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-		public static implicit operator Vector3(Vector2 v)
-		{
-			return new Vector3(v.x, v.y, 0);
-		}
-
 		public static implicit operator Vector2(Vector3 v)
 		{
 			return new Vector2(v.x, v.y);
@@ -34,10 +29,6 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 			this.z = z;
-		}
-
-		public Vector3(float x, float y) : this(x, y, 0)
-		{
 		}
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
@@ -67,11 +58,6 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-
-		public override string ToString()
-		{
-			return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
-		}
 	}
 
 	/// <summary>Keeps the Euler angles it was made from; Transform turns them into axes.</summary>
@@ -85,8 +71,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 eulerAngles { get { return mEuler; } }
-
-		public static Quaternion identity { get { return new Quaternion(Vector3.zero); } }
 
 		public static Quaternion Euler(float x, float y, float z)
 		{
@@ -104,10 +88,6 @@ namespace UnityEngine
 			this.g = g;
 			this.b = b;
 			this.a = a;
-		}
-
-		public Color(float r, float g, float b) : this(r, g, b, 1)
-		{
 		}
 
 		public static Color Lerp(Color from, Color to, float t)
@@ -179,11 +159,6 @@ namespace UnityEngine
 		public static int Range(int min, int max)
 		{
 			return max <= min ? min : sRandom.Next(min, max);
-		}
-
-		public static float Range(float min, float max)
-		{
-			return min + (float)sRandom.NextDouble() * (max - min);
 		}
 	}
 }

@@ -53,11 +53,6 @@ namespace UnityEngine
 			return base.GetHashCode();
 		}
 
-		public override string ToString()
-		{
-			return name;
-		}
-
 		/// <summary>Destruction takes effect at the end of the frame.</summary>
 		public static void Destroy(Object obj)
 		{

@@ -42,11 +42,10 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool mute;
-		[NonSerialized] public string lastPlayed;
 
+		/// <summary>Nothing is heard; Show prints which sources are muted.</summary>
 		public void Play()
 		{
-			lastPlayed = clip == null ? null : clip.name;
 		}
 	}
 

@@ -11,7 +11,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return StandIn.Engine.FrameTime; } }
-		public static float time { get { return StandIn.Engine.Now; } }
 	}
 
 	public static class Screen
