@@ -2,14 +2,6 @@ using UnityEngine;
 
 public class CEaseCubic : CEaseNone
 {
-	private EaseType meType;
-
-	public void actionWithAction(CAction action, EaseType type)
-	{
-		actionWithAction(action);
-		meType = type;
-	}
-
 	protected override float ease(float t)
 	{
 		if(meType == EaseType.EaseIn)

@@ -5,14 +5,6 @@ using UnityEngine;
 /// </summary>
 public class CEaseElastic : CEaseNone
 {
-	private EaseType meType;
-
-	public void actionWithAction(CAction action, EaseType type)
-	{
-		actionWithAction(action);
-		meType = type;
-	}
-
 	protected override float ease(float t)
 	{
 		if(t == 0 || t == 1)

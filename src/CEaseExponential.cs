@@ -2,14 +2,6 @@ using UnityEngine;
 
 public class CEaseExponential : CEaseNone
 {
-	private EaseType meType;
-
-	public void actionWithAction(CAction action, EaseType type)
-	{
-		actionWithAction(action);
-		meType = type;
-	}
-
 	// The curves stop about 0.001 short of the ends, so the ends are pinned.
 	protected override float ease(float t)
 	{

@@ -8,11 +8,19 @@ using UnityEngine;
 public class CEaseNone : CAction
 {
 	private CAction mAction;
+	protected EaseType meType;
 
 	public void actionWithAction(CAction action)
 	{
 		mAction = action;
 		mfDuration = action.getDuration();
+	}
+
+	// For the eased kinds, which keep the type for ease.
+	public void actionWithAction(CAction action, EaseType type)
+	{
+		actionWithAction(action);
+		meType = type;
 	}
 
 	public override void startAction()
