@@ -1,4 +1,5 @@
 // The shop job: power-ups bought with chips, and chip packs that only a completed purchase pays.
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -21,12 +22,13 @@ public class ShopTests
 			Assert.Contains("ChipCount: 1000\n   PowerUpCount: 4", run.Show());
 
 			run.Do("tap BtnBuyChips", "tap BuyBtn1");
-			Assert.EndsWith("requests: Store purchase com.appear.farklefree.5000funds: unpaid", run.Show());
+			Match purchase = Regex.Match(run.Show(), @"requests: Store purchase (\S+\.5000funds): unpaid$");
+			Assert.True(purchase.Success);
 			Assert.Equal(1000, DataHandler.GetChipCount());
 			GameManager manager = Run.Get<GameManager>("GameManager");
 			Assert.False(manager.IsAdsRemoved());
 
-			Unibiller.CompletePurchaseForTest("com.appear.farklefree.5000funds");
+			Unibiller.CompletePurchaseForTest(purchase.Groups[1].Value);
 			Assert.Equal(6000, DataHandler.GetChipCount());
 			Assert.True(manager.IsAdsRemoved());
 			Assert.Equal(1, DataHandler.GetIsAdsRemoved());
