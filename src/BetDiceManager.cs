@@ -228,7 +228,7 @@ public class BetDiceManager : MonoBehaviour {
 					OnValidSelection();
 				} else if(miValue1 > 5 || miValue2 > 5 || miValue3 > 5 || miValue4 > 5 || miValue5 > 5 || miValue6 > 5) {
 					OnValidSelection();
-				} else if(((miValue2 > 4 || miValue3 > 4 || miValue4 > 4 || miValue6 > 4) && (miValue1 == 1 || miValue5 == 1)) || (miValue1 > 4 && miValue5 == 1) || (miValue1 == 1 && miValue5 > 4)) {
+				} else if(((miValue2 > 4 || miValue3 > 4 || miValue4 > 4 || miValue6 > 4) && (miValue1 == 1 || miValue5 == 1)) || (miValue1 > 3 && miValue5 > 0) || (miValue1 > 0 && miValue5 > 3)) {
 					OnValidSelection();
 				} else if((miValue2 > 3 || miValue3 > 3 || miValue4 > 3 || miValue6 > 3) && (miValue1 > 1 || miValue5 > 1 || (miValue1 == 1 && miValue5 == 1))) {
 					OnValidSelection();

@@ -330,7 +330,7 @@ public class DiceManager : MonoBehaviour {
                 {
                     OnValidSelection();
                 }
-                else if ((miValue1 > 4 && miValue5 == 1) || (miValue1 == 1 && miValue5 > 4))
+                else if ((miValue1 > 3 && miValue5 > 0) || (miValue1 > 0 && miValue5 > 3))
                 {
                     OnValidSelection();
                 }

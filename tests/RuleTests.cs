@@ -137,9 +137,21 @@ public class RuleTests
 			Assert.False(Valid(1, 1, 1, 3, 3));
 			Assert.True(Valid(1, 2, 3, 4, 5, 6));
 			Assert.True(Valid(2, 2, 3, 3, 6, 6));
+			Assert.True(Valid(1, 1, 1, 1, 5, 5));
 			Assert.False(Valid(2, 2, 2, 3, 3, 6));
 			Assert.False(Valid());
 			Assert.StartsWith("Tap on a die", Run.Text("InfoText"));
+		}
+		using (Run run = new Run())
+		{
+			run.Do("tap BetBtn", "tap PlayBtn", "wait 5");
+			BetDiceManager bet = Run.Get<BetDiceManager>("BetDiceManager(Clone)");
+			List<GameObject> dice = Session.Dice();
+			int[] faces = { 1, 5, 1, 5, 5, 5 };
+			for (int i = 0; i < faces.Length; i++)
+				bet.Score(faces[i], dice[i]);
+			bet.ShakerSelected();
+			Assert.Equal(1, bet._TurnNo);
 		}
 	}
 
