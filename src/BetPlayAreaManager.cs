@@ -75,8 +75,8 @@ public class BetPlayAreaManager : GUIItemsManager {
 
     void Update()
     {
-        // The bar fills in steps of mfSpeed per frame until it passes the target. It never shrinks
-        // when the target drops.
+        // The bar fills in steps of mfSpeed per frame until it passes the target. When the target
+        // drops, UpdateProgressBarValue lowers it at once.
         if (mfPercent <= percentage)
         {
             mfPercent += mfSpeed;
@@ -106,14 +106,14 @@ public class BetPlayAreaManager : GUIItemsManager {
     ///Animating the TurnScore
     public void UpdateTurnScoreText(int TurnNo, int Score)
     {
-        // The turn text is animated only when the score changes, so repeated updates with the same
-        // value do not restart the pulse.
+        // The turn text is always written, since a new turn slot or cleared labels can repeat the
+        // last score. It is animated only when the score changes, so the pulse does not restart.
+        mTempScoreObj = transform.FindChild("TurnScore").transform.FindChild("TurnScore" + TurnNo).gameObject;
+
+        mTempScoreObj.guiText.text = Score.ToString();
+
         if (miTempTurnScore != Score)
         {
-            mTempScoreObj = transform.FindChild("TurnScore").transform.FindChild("TurnScore" + TurnNo).gameObject;
-
-            mTempScoreObj.guiText.text = Score.ToString();
-
             AnimateTurnScore(mTempScoreObj);
         }
         miTempTurnScore = Score;
@@ -181,7 +181,7 @@ public class BetPlayAreaManager : GUIItemsManager {
             // width * mfPercent of the texture.
             GUI.BeginGroup(new Rect(16 * mfWidthRatio, 112.5f * mfHeightRatio, mfbarWidth * Screen.width * mfPercent, 15 * mfHeightRatio));
 
-            GUI.DrawTexture(new Rect(0, 0, 210, 7 * mfHeightRatio), _LoadingTex);
+            GUI.DrawTexture(new Rect(0, 0, 210 * mfWidthRatio, 7 * mfHeightRatio), _LoadingTex);
 
             GUI.EndGroup();
         }
@@ -326,6 +326,11 @@ public class BetPlayAreaManager : GUIItemsManager {
         if (percentage >= 1)
         {
             percentage = 1;
+        }
+        // A penalty lowers the total, and the bar drops back to it.
+        if (mfPercent > percentage)
+        {
+            mfPercent = percentage;
         }
     }
 

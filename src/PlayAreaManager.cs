@@ -16,8 +16,8 @@ public class PlayAreaManager : GUIItemsManager
     /// </summary>
     private bool mbPowerUpFarkleUsed = false, mbPowerUpFreerollUsed = false, mbPowerUpX2Used = false,mbIsFarkled3times=false;
     /// <summary>
-    /// Starts at 1 rather than 0 so a first turn score of 0 still differs from it and gets written
-    /// and animated.
+    /// Starts at 1 rather than 0 so a first turn score of 0 still differs from it and gets
+    /// animated.
     /// </summary>
     private int miTempTurnScore = 1,miTotalScore;
     private float mfWidthRatio = 1, mfHeightRatio = 1;
@@ -73,12 +73,12 @@ public class PlayAreaManager : GUIItemsManager
 
     public void UpdateTurnScoreText( int TurnNo, int Score )
     {
-        // Skips the text update and pulse when the score has not changed, so repeated calls with
-        // the same value do not restart the animation.
+        // The text is always written, since a new turn slot or cleared labels can repeat the last
+        // score; the pulse is skipped when the score has not changed, so it does not restart.
+        mTempScoreObj = transform.FindChild( "TurnScore" ).transform.FindChild( "TurnScore" + TurnNo ).gameObject;
+        mTempScoreObj.guiText.text = Score.ToString();
         if( miTempTurnScore != Score )
         {
-            mTempScoreObj = transform.FindChild( "TurnScore" ).transform.FindChild( "TurnScore" + TurnNo ).gameObject;
-            mTempScoreObj.guiText.text = Score.ToString();
             AnimateTurnScore( mTempScoreObj );
         }
         miTempTurnScore = Score;
@@ -218,12 +218,12 @@ public class PlayAreaManager : GUIItemsManager
                     mbPowerUpFreerollUsed = true;
                     DataHandler.UpdatePowerUpCount( -1 );
                     UpdatePowerUpText();
+                    // The free-roll marker is removed before the power-up is applied, in the same
+                    // order as on collect, while the dice manager still flags it as shown.
+                    mDiceManager.DestroyFreeRoll();
                     mDiceManager.PowerUpFreeRoll();
                     item.GetComponent<GUIItemButton>().setDisabled(true);                   
                     transform.FindChild( "PowerUpUsed3" ).gameObject.SetActive( false );
-                    // Free-roll dice are destroyed right after the power-up is applied, in the
-                    // same order as on collect.
-                    mDiceManager.DestroyFreeRoll();
                 }                                  
                 else if( DataHandler.GetPowerUpCount() <= 0 )
                     NotEnoughPowerUp();

@@ -40,5 +40,12 @@ public class BetTests
 			run.Do("tap PlayAgainBtn");
 			Assert.Equal("Minimum 1000 Required To Play\nYou can Purchase at Shop", Run.Text("InfoText"));
 		}
+		using (Run run = new Run(1, null, 2048))
+		{
+			run.Do("tap BetBtn", "tap PlayBtn", "wait 5");
+			Run.Get<BetPlayAreaManager>("PlayAreaBet(Clone)").mfPercent = 1;
+			run.Do("wait 1");
+			Assert.Contains("drawn: ProgressBar 410x14", run.Show());
+		}
 	}
 }

@@ -52,6 +52,7 @@ public class GameTests
 			run.Do("wait 4");
 			DiceManager dice = Run.Get<DiceManager>("DiceManager(Clone)");
 			Assert.Equal(2, dice._RoundNo);
+			Assert.Equal("0", Run.Text("TurnScore0"));
 
 			// The next throw (6 6 5 1 1 5) is kept whole: three pairs, and a free roll of six.
 			foreach (int n in Enumerable.Range(1, 6))
@@ -84,6 +85,7 @@ public class GameTests
 			run.Do("tap X2PowerBtn");
 			Assert.Equal("1500", Run.Text("Score1"));
 			run.Do("tap FreeRollPowerBtn", "wait 4");
+			Assert.Null(GameObject.Find("FreeRoll(Clone)"));
 			Assert.Equal(6, Run.Faces().Count(f => f > 0));
 			Assert.DoesNotContain(Session.Dice(), Run.Kept);
 			Assert.Contains("PowerUpCount: 0", run.Show());

@@ -15,12 +15,13 @@ public sealed class Run : IDisposable
 	public readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "dice-test-" + Guid.NewGuid() + ".json");
 	public Session Session { get; private set; }
 
-	/// <summary>prefs: the saved state to launch on, as PlayerPrefs JSON; null for a first launch.</summary>
-	public Run(int seed = 1, string prefs = null)
+	/// <summary>prefs: the saved state to launch on, as PlayerPrefs JSON; null for a first launch.
+	/// width: the screen width, at a 4:3 aspect.</summary>
+	public Run(int seed = 1, string prefs = null, int width = 1024)
 	{
 		if (prefs != null)
 			File.WriteAllText(PrefsFile, prefs);
-		Session = Session.Start(PrefsFile, seed, 1024, 768);
+		Session = Session.Start(PrefsFile, seed, width, width * 3 / 4);
 	}
 
 	/// <summary>A returning player's saved state.</summary>
