@@ -42,6 +42,15 @@ public class ShopManager : GUIItemsManager
 		#endregion
 	}
 
+	// A closed shop lets go of the billing events, so only open shops answer a purchase.
+	void OnDestroy()
+	{
+		Unibiller.onBillerReady -= onInitialised;
+		Unibiller.onPurchaseCompleteEvent -= onPurchased;
+		Unibiller.onPurchaseCancelled -= onCancelled;
+		Unibiller.onPurchaseFailed -= onFailed;
+	}
+
 	void Start()
 	{
 	    base.Init();
@@ -255,6 +264,9 @@ public class ShopManager : GUIItemsManager
 		transform.FindChild("BtnPowerUp-").gameObject.SetActive(true);
 		transform.FindChild("BuyChipCount").gameObject.SetActive(true);
 		transform.FindChild("BuyPowerUpCount").gameObject.SetActive(true);
+		// The counts start again from zero, as the texts below show.
+		miTempPowerUpCount = 0;
+		miTempChipCount = 0;
 		transform.FindChild("BuyChipCount").guiText.text = "0";
 		transform.FindChild("BuyPowerUpCount").guiText.text = "0000";
 	}

@@ -10,7 +10,9 @@ public class ShopTests
 	{
 		using (Run run = new Run(1, Run.Saved(3000)))
 		{
-			run.Do("tap GetPowerUp", "tap BtnPowerUp-", "tap BtnPowerUp+", "tap BtnPowerUp+");
+			run.Do("tap GetPowerUp", "tap BtnPowerUp+", "tap BtnBuyChips", "tap BtnBuyPowerUps", "tap BuyBtnPowerUp");
+			Assert.Equal(3000, DataHandler.GetChipCount());
+			run.Do("tap BtnPowerUp-", "tap BtnPowerUp+", "tap BtnPowerUp+");
 			Assert.Equal("4000", Run.Text("BuyChipCount"));
 			run.Do("tap BuyBtnPowerUp");
 			Assert.StartsWith("Not Enough Chips", Run.Text("InfoText"));
@@ -21,7 +23,9 @@ public class ShopTests
 			Assert.Equal(4, DataHandler.GetPowerUpCount());
 			Assert.Contains("ChipCount: 1000\n   PowerUpCount: 4", run.Show());
 
-			run.Do("tap BtnBuyChips", "tap BuyBtn1");
+			run.Do("tap BackBtn", "tap GetChips");
+			run.Show();
+			run.Do("tap BuyBtn1");
 			Match purchase = Regex.Match(run.Show(), @"requests: Store purchase (\S+\.5000funds): unpaid$");
 			Assert.True(purchase.Success);
 			Assert.Equal(1000, DataHandler.GetChipCount());
