@@ -47,7 +47,7 @@ public class TileManager : MonoBehaviour
     public Vector2 GetIndexWRTPos(Vector3 Pos)
     {
         Vector2 PosIndex;
-        PosIndex = new Vector2((int)(Pos.x + _fTileWidth * _iColumns / 2) / _fTileWidth, (int)(Pos.y + _fTileHeight * _iRows / 2 / _fTileHeight));
+        PosIndex = new Vector2((int)(Pos.x + _fTileWidth * _iColumns / 2) / _fTileWidth, (int)(Pos.y + _fTileHeight * _iRows / 2) / _fTileHeight);
         return PosIndex;
         
     }

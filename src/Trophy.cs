@@ -137,11 +137,15 @@ public class Trophy : MonoBehaviour {
 		}
 	
 		/// <summary>
-		/// stopAllActions destroys this gameObject if an earlier animation object still exists.
+		/// An earlier animation object, such as the start delay that calls this, is dropped without
+		/// destroying this gameObject, as stopAllActions would.
 		/// </summary>
 		public void beginEntryAnimation()
 		{
-			stopAllActions();
+			if(mAnimObj != null)
+			{
+				Destroy(mAnimObj);
+			}
 		
 			GUITexture mGUITexture		= GetComponent<GUITexture>();
 			
