@@ -190,7 +190,7 @@ public sealed class Session
 			dice.Add((dice.Count + 1) + ") " + (face == 0 ? "rolling" : face + (kept ? " kept" : "")));
 		}
 		if (dice.Count > 0)
-			text.AppendLine("dice: " + string.Join(", ", dice));
+			text.AppendLine("dice: " + string.Join(", ", dice) + (GameObject.Find("FreeRoll(Clone)") != null ? "; free roll marker" : ""));
 		if (Engine.Drawn.Count > 0)
 			text.AppendLine("drawn: " + string.Join(", ", Engine.Drawn));
 		GameObject gm = GameObject.Find("GameManager");
