@@ -384,7 +384,7 @@ public class BetDiceManager : MonoBehaviour {
 	IEnumerator CreateDice1() {
 		yield return new WaitForSeconds(0.0f);
 		dieArray[0] = (GameObject)Instantiate(_pDie,new Vector3(Screen.width/275f,((_pDie.transform.position.y)+0.2f)*mfHeightRatio,-0.9f*mfHeightRatio),_pDie.transform.rotation);
-		dieArray[0].rigidbody.velocity = new Vector3(-1f,0f,3f);;
+		dieArray[0].rigidbody.velocity = new Vector3(-1f,0f,3f);
 	}
 	
 	IEnumerator CreateDice2() {
@@ -465,7 +465,7 @@ public class BetDiceManager : MonoBehaviour {
 
 	void onFarkleCondition() {
 		_IsFarkle = true;
-		miFarkleCount ++;;
+		miFarkleCount ++;
 		onFarkle();
 		StartCoroutine("FarkleDelay");
 	}

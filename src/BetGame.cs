@@ -157,7 +157,6 @@ public class BetGame : GUIItemsManager {
         // The stake is always at least 1000 on top of the slider amount. With 10000 or more chips
         // the slider tops out at 9000, so the stake stays within 1000..10000.
         miBetChips = 1000 + ChipValue;
-        int BalChip = miCurrentChips - miBetChips;
         transform.FindChild("BetChips").guiText.text = miBetChips.ToString();
 
         UpdateWinChipText();

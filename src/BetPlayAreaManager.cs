@@ -60,7 +60,7 @@ public class BetPlayAreaManager : GUIItemsManager {
         tTempDiceMangr.transform.localScale = new Vector3(tTempDiceMangr.transform.localScale.x * mfHeightRatio, tTempDiceMangr.transform.localScale.y * mfHeightRatio, tTempDiceMangr.transform.localScale.z);
         tTempDiceMangr.transform.position = new Vector3(3.95f * mfWidthRatio, tTempDiceMangr.transform.position.y, -2.75f * mfHeightRatio);
 
-        transform.FindChild("Score1").GetComponent<GUIText>().text = 0.ToString();
+        transform.FindChild("Score1").GetComponent<GUIText>().text = "0";
         transform.FindChild("TotalScore").GetComponent<GUIText>().text = "00000";
         transform.FindChild("BetScore").GetComponent<GUIText>().text = DataHandler.GetCurrentBetScore().ToString();
         transform.FindChild("WinChip").GetComponent<GUIText>().text = DataHandler.GetCurrentWinChips().ToString();
@@ -378,8 +378,7 @@ public class BetPlayAreaManager : GUIItemsManager {
         {
             GameObject tScoreObj = (GameObject)Object.Instantiate(_pScoreText);
 
-            Transform tScore;
-            tScore = base.transform.FindChild("Score" + mDiceManager._RoundNo);
+            Transform tScore = transform.FindChild("Score" + mDiceManager._RoundNo);
 
             // The popup is placed on the same row as the current round's score label.
             tScoreObj.transform.position = new Vector3(0.125f, tScore.position.y, 3f);

@@ -210,10 +210,9 @@ public class GameManager : MonoBehaviour {
 		DataHandler.SetIsAdsRemoved(1);
 	}
 	
-	public void SubmitScoreToGameCentre(int miscore) 
+	public void SubmitScoreToGameCentre(int Score) 
 	{
-		string mis = miscore.ToString();
-		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Score, mis,null);
+		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Score, Score.ToString(),null);
 	}
 	
 	public void ShowBottomBannerAd()

@@ -46,19 +46,14 @@ public class TileManager : MonoBehaviour
 
     public Vector2 GetIndexWRTPos(Vector3 Pos)
     {
-        Vector2 PosIndex;
-        PosIndex = new Vector2((int)(Pos.x + _fTileWidth * _iColumns / 2) / _fTileWidth, (int)(Pos.y + _fTileHeight * _iRows / 2) / _fTileHeight);
-        return PosIndex;
-        
+        return new Vector2((int)(Pos.x + _fTileWidth * _iColumns / 2) / _fTileWidth, (int)(Pos.y + _fTileHeight * _iRows / 2) / _fTileHeight);
     }
 
     public Vector3 GetPosWRTIndex(Vector2 Index)
     {
-        Vector3 PosIndex;
         // Returns the tile centre relative to the screen centre, in the x/z plane. With 1024 width
         // and 15 columns, index 0 gives about 34.1 - 512 = -477.9.
-        PosIndex = new Vector3((_fTileWidth / 2) + (Index.x + _iIndexOffsetX) * _fTileWidth - Screen.width / 2f, 0, (_fTileHeight / 2) + ((Index.y + _iIndexOffsetY) * _fTileHeight) - Screen.height / 2f);
-        return PosIndex;
+        return new Vector3((_fTileWidth / 2) + (Index.x + _iIndexOffsetX) * _fTileWidth - Screen.width / 2f, 0, (_fTileHeight / 2) + ((Index.y + _iIndexOffsetY) * _fTileHeight) - Screen.height / 2f);
     }
 
     /// <summary>

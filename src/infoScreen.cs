@@ -18,7 +18,7 @@ public class InfoScreen : GUIItemsManager
 	
 	void Start()
 	{
-		base.Init();
+		Init();
 		mGameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
 
 		// Only the dice manager for the current mode is looked up and the other field stays null,

@@ -53,7 +53,7 @@ public class ShopManager : GUIItemsManager
 
 	void Start()
 	{
-	    base.Init();
+	    Init();
 		mGameManger = GameObject.Find("GameManager").GetComponent<GameManager>();
 		mPowerUpBg = transform.FindChild("BGPowerUpPackage").gameObject;
 		mChipsBg = transform.FindChild("BGChipPackage").gameObject;
