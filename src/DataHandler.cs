@@ -11,7 +11,7 @@ public class DataHandler
 	/// Starts at 1, so the first round counts as round 1 in ScoreText's duration shortening.
 	/// </summary>
 	private static int miRoundNo = 1;
-    private static bool mbflag;
+    private static bool mbIsNewHighScore;
     private static int miCurrentScore;
     private static string msMode;
 
@@ -121,14 +121,14 @@ public class DataHandler
         return PlayerPrefs.GetInt("OverallHighScore");
     }
 
-    public static void SetIsNewHighScore(bool flag)
+    public static void SetIsNewHighScore(bool IsNewHighScore)
     {
-        mbflag = flag;
+        mbIsNewHighScore = IsNewHighScore;
     }
 
     public static bool GetIsNewHighScore()
     {
-        return mbflag;
+        return mbIsNewHighScore;
     }
 
     /// <summary>

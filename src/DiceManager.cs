@@ -1127,15 +1127,15 @@ public class DiceManager : MonoBehaviour {
 
 	public void SortDiceObjects()
 	{
-		int callBackCount = 0;
-        Comparesion compareSequence = new Comparesion();
+		int index = 0;
+        Comparesion comparer = new Comparesion();
         // After sorting, each die records its list index so ReduceSocre can remove it by position.
-        tempDiceObj.Sort(compareSequence);
+        tempDiceObj.Sort(comparer);
 
 		foreach (GameObject obj in tempDiceObj)
 		{
-			obj.GetComponent<DiceObject>().SetPosOfObjInList(callBackCount);
-			callBackCount++;
+			obj.GetComponent<DiceObject>().SetPosOfObjInList(index);
+			index++;
 		}
 		
 		ArrangeInOrder();

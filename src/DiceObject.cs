@@ -15,9 +15,9 @@ public class DiceObject : MonoBehaviour {
 	public Vector3 _fRolledAngle;
 	//state when a dice is selected
 	public Vector3 _fSelectedStateAngle;
-	private int n;
+	private int miFaceValue;
 	private int miCurrentPosInArray;
-	private bool mbFlag;
+	private bool mbFaceRead;
 	private float mfWidthRatio = 1.0f;
 	private float mfHegithRatio = 1.0f;
 	// Use this for initialization
@@ -42,7 +42,7 @@ public class DiceObject : MonoBehaviour {
 
 	void Update () {
 		// The face is read only once, after the rigidbody first sleeps.
-		if (rigidbody.IsSleeping () && ! mbFlag) {
+		if (rigidbody.IsSleeping () && ! mbFaceRead) {
 			diceFace ();
 		}
 
@@ -65,51 +65,51 @@ public class DiceObject : MonoBehaviour {
 
 		if (absResR > absResU) {
 			if (absResR > absResF) {
-				n = resR > 0 ? 4 : 3;
-				if(n==4){
+				miFaceValue = resR > 0 ? 4 : 3;
+				if(miFaceValue==4){
 					_fSelectedStateAngle = new Vector3(0,0,90);
 				}
-				if(n==3){
+				if(miFaceValue==3){
 					_fSelectedStateAngle = new Vector3(0,0,270);
 				}
 			} else {
-				n =  resF > 0 ? 1 : 6;
-				if(n==1){
+				miFaceValue =  resF > 0 ? 1 : 6;
+				if(miFaceValue==1){
 					_fSelectedStateAngle = new Vector3(270,0,0);
 				}
-				if(n==6){
+				if(miFaceValue==6){
 					_fSelectedStateAngle = new Vector3(90,0,0);
 				}
 			}
 		} else  if (absResU > absResF) {
-			n = resU > 0 ? 5 : 2;
-			if(n==5){
+			miFaceValue = resU > 0 ? 5 : 2;
+			if(miFaceValue==5){
 				_fSelectedStateAngle = new Vector3(0,0,0);
 			}
-			if(n==2){
+			if(miFaceValue==2){
 				_fSelectedStateAngle = new Vector3(0,0,180);
 			}
 		} else {
-			n =  resF > 0 ? 1 : 6;
-			if(n==1){
+			miFaceValue =  resF > 0 ? 1 : 6;
+			if(miFaceValue==1){
 				_fSelectedStateAngle = new Vector3(270,0,0);
 			}
-			if(n==6){
+			if(miFaceValue==6){
 				_fSelectedStateAngle = new Vector3(90,0,0);
 			}
 		}
 
 		// This is set before reporting, so the next Update cannot report again.
-		mbFlag = true;
-		mDiceManager.UpdateValueinDice (n);
+		mbFaceRead = true;
+		mDiceManager.UpdateValueinDice (miFaceValue);
 	}
 
 	public int GetDiceFaceValue(){
-		return n;
+		return miFaceValue;
 	}
 
-	public void SetPosOfObjInList(int mPos){
-		miCurrentPosInArray = mPos;
+	public void SetPosOfObjInList(int Pos){
+		miCurrentPosInArray = Pos;
 	}
 
 	public int GetPosOfObjInList(){
@@ -122,20 +122,20 @@ public class DiceObject : MonoBehaviour {
 
 	public void ObjectSelected(){
 
-		if (!_bIsSelected && mbFlag  && !mDiceManager._IsFarkle && mDiceManager.GetIsAllDiceRolled()) {
+		if (!_bIsSelected && mbFaceRead  && !mDiceManager._IsFarkle && mDiceManager.GetIsAllDiceRolled()) {
 			_bIsSelected = true;
 			// The rolled pose is saved before rotating, so a deselect restores it exactly.
 			_fRolledPos = transform.position;
 			_fRolledAngle = transform.eulerAngles;
-			mDiceManager.Score(n, gameObject);
+			mDiceManager.Score(miFaceValue, gameObject);
 			transform.eulerAngles = _fSelectedStateAngle;
 			// Kinematic keeps physics from tipping the die out of its shown face.
 			transform.rigidbody.isKinematic = true;
 			mGameManager.PlayBtnSound("DiceSelection");
 
-		} else if (_bIsSelected && mbFlag && !_bIsStatic && !mDiceManager._IsFarkle && mDiceManager.GetIsAllDiceRolled()) {
+		} else if (_bIsSelected && mbFaceRead && !_bIsStatic && !mDiceManager._IsFarkle && mDiceManager.GetIsAllDiceRolled()) {
 			_bIsSelected = false;
-			mDiceManager.ReduceSocre(n, gameObject);
+			mDiceManager.ReduceSocre(miFaceValue, gameObject);
 			transform.position = _fRolledPos;
 			transform.eulerAngles = _fRolledAngle;
 			mGameManager.PlayBtnSound("DiceSelection");
@@ -159,13 +159,13 @@ public class DiceObject : MonoBehaviour {
 			transform.rigidbody.velocity = -Vector3.forward * 3f;
 		}
 		// Once settled, it nudges a moving die away so that die does not rest against it.
-		if (mbFlag && other.gameObject.name == "dieTemp(Clone)"  && other.rigidbody.isKinematic ==false) {
+		if (mbFaceRead && other.gameObject.name == "dieTemp(Clone)"  && other.rigidbody.isKinematic ==false) {
 			other.rigidbody.velocity = new Vector3(0.2f,0.1f,0.2f);
 		}
 	}
 
 	void OnCollisionStay (Collision other){
-		if (mbFlag) {
+		if (mbFaceRead) {
 			if (other.gameObject.name == "BorderUp") {
 				transform.rigidbody.velocity = Vector3.forward * 1f;
 			}

@@ -15,9 +15,9 @@ public class DiceObjectBet : MonoBehaviour {
 	public Vector3 _fRolledAngle;
 	//state when a dice is selected
 	public Vector3 _fSelectedStateAngle;
-	private int n;
+	private int miFaceValue;
 	private int miCurrentPosInArray;
-	private bool mbFlag;
+	private bool mbFaceRead;
 	private float mfWidthRatio = 1.0f;
 	private float mfHegithRatio = 1.0f;
 	// Use this for initialization
@@ -41,7 +41,7 @@ public class DiceObjectBet : MonoBehaviour {
 	
 	void Update () {
 		// The face is read once, after the body first sleeps.
-		if (rigidbody.IsSleeping () && ! mbFlag) {
+		if (rigidbody.IsSleeping () && ! mbFaceRead) {
 			diceFace ();
 		}
 		
@@ -64,51 +64,51 @@ public class DiceObjectBet : MonoBehaviour {
 		
 		if (absResR > absResU) {
 			if (absResR > absResF) {
-				n = resR > 0 ? 4 : 3;
-				if(n==4){
+				miFaceValue = resR > 0 ? 4 : 3;
+				if(miFaceValue==4){
 					_fSelectedStateAngle = new Vector3(0,0,90);
 				}
-				if(n==3){
+				if(miFaceValue==3){
 					_fSelectedStateAngle = new Vector3(0,0,270);
 				}
 			} else {
-				n =  resF > 0 ? 1 : 6;
-				if(n==1){
+				miFaceValue =  resF > 0 ? 1 : 6;
+				if(miFaceValue==1){
 					_fSelectedStateAngle = new Vector3(270,0,0);
 				}
-				if(n==6){
+				if(miFaceValue==6){
 					_fSelectedStateAngle = new Vector3(90,0,0);
 				}
 			}
 		} else  if (absResU > absResF) {
-			n = resU > 0 ? 5 : 2;
-			if(n==5){
+			miFaceValue = resU > 0 ? 5 : 2;
+			if(miFaceValue==5){
 				_fSelectedStateAngle = new Vector3(0,0,0);
 			}
-			if(n==2){
+			if(miFaceValue==2){
 				_fSelectedStateAngle = new Vector3(0,0,180);
 			}
 		} else {
-			n =  resF > 0 ? 1 : 6;
-			if(n==1){
+			miFaceValue =  resF > 0 ? 1 : 6;
+			if(miFaceValue==1){
 				_fSelectedStateAngle = new Vector3(270,0,0);
 			}
-			if(n==6){
+			if(miFaceValue==6){
 				_fSelectedStateAngle = new Vector3(90,0,0);
 			}
 		}
 		
 		// Setting this before the report stops Update from sending the value twice.
-		mbFlag = true;
-		mDiceManager.UpdateValueinDice (n);
+		mbFaceRead = true;
+		mDiceManager.UpdateValueinDice (miFaceValue);
 	}
 	
 	public int GetDiceFaceValue(){
-		return n;
+		return miFaceValue;
 	}
 	
-	public void SetPosOfObjInList(int mPos){
-		miCurrentPosInArray = mPos;
+	public void SetPosOfObjInList(int Pos){
+		miCurrentPosInArray = Pos;
 	}
 	
 	public int GetPosOfObjInList(){
@@ -121,21 +121,21 @@ public class DiceObjectBet : MonoBehaviour {
 	
 	public void ObjectSelected(){
 		
-		if (!_bIsSelected && mbFlag  && !mDiceManager._IsFarkle && mDiceManager.GetIsAllDiceRolled()) {
+		if (!_bIsSelected && mbFaceRead  && !mDiceManager._IsFarkle && mDiceManager.GetIsAllDiceRolled()) {
 			_bIsSelected = true;
 			// The pose is stored before rotating to the selected angle, so a deselect can put it
 			// back.
 			_fRolledPos = transform.position;
 			_fRolledAngle = transform.eulerAngles;
-			mDiceManager.Score(n, gameObject);
+			mDiceManager.Score(miFaceValue, gameObject);
 			transform.eulerAngles = _fSelectedStateAngle;
 			// Kinematic keeps the shown face from being disturbed by physics.
 			transform.rigidbody.isKinematic = true;
 			mGameManager.PlayBtnSound("DiceSelection");
 			
-		} else if (_bIsSelected && mbFlag  && !mDiceManager._IsFarkle && ! _bIsStatic && mDiceManager.GetIsAllDiceRolled()) {
+		} else if (_bIsSelected && mbFaceRead  && !mDiceManager._IsFarkle && ! _bIsStatic && mDiceManager.GetIsAllDiceRolled()) {
 			_bIsSelected = false;
-			mDiceManager.ReduceSocre(n, gameObject);
+			mDiceManager.ReduceSocre(miFaceValue, gameObject);
 			transform.position = _fRolledPos;
 			transform.eulerAngles = _fRolledAngle;
 			mGameManager.PlayBtnSound("DiceSelection");
@@ -159,13 +159,13 @@ public class DiceObjectBet : MonoBehaviour {
 			transform.rigidbody.velocity = -Vector3.forward * 3f;
 		}
 		// A settled die pushes moving bet dice off itself.
-		if (mbFlag && other.gameObject.name == "dieBet(Clone)"  && other.rigidbody.isKinematic ==false) {
+		if (mbFaceRead && other.gameObject.name == "dieBet(Clone)"  && other.rigidbody.isKinematic ==false) {
 			other.rigidbody.velocity = new Vector3(0.2f,0.1f,0.2f);
 		}
 	}
 	
 	void OnCollisionStay (Collision other){
-		if (mbFlag) {
+		if (mbFaceRead) {
 			if (other.gameObject.name == "BorderUp") {
 				transform.rigidbody.velocity = Vector3.forward * 1f;
 			}

@@ -298,9 +298,9 @@ public class PlayAreaManager : GUIItemsManager
         NullTurnScoreText();
         // Objects are found by tag, so anything spawned for the play area must carry "Asthetic" or
         // "Dice" to be cleared here.
-        GameObject[] lStr = GameObject.FindGameObjectsWithTag( "Asthetic" );
-        foreach( var StrObj in lStr )
-            Destroy( StrObj );
+        GameObject[] lAestheticArr = GameObject.FindGameObjectsWithTag( "Asthetic" );
+        foreach( var AestheticObj in lAestheticArr )
+            Destroy( AestheticObj );
 
         GameObject[] lDieArr = GameObject.FindGameObjectsWithTag( "Dice" );
         foreach( var DieObj in lDieArr )
