@@ -1,4 +1,4 @@
-// The bet game job: its minimum, the stake and target, the play area, and the payout.
+// The bet game: its minimum, the stake and target, the play area, and the payout.
 using FBKit;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs of the normal game: ten rounds, power-ups, options and how to play, achievements.
+// The normal game: ten rounds, power-ups, options and how to play, achievements.
 using System.Linq;
 using StandIn;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs of the main menu: first launch, the bonus chips and the stats of bet games.
+// The main menu: first launch, the bonus chips and the stats of bet games.
 using System;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// The rules the jobs rest on, driven on the real DiceManager and BetGame of a launched game:
+// The rules the game rests on, driven on the real DiceManager and BetGame of a launched game:
 // scoring kept dice, the bust test, which selections the shaker takes, the three-bust penalty,
 // the 300 points needed to collect, and the bet stake and target.
 using System.Collections.Generic;

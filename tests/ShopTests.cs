@@ -1,4 +1,4 @@
-// The shop job: power-ups bought with chips, and chip packs that only a completed purchase pays.
+// The shop: power-ups bought with chips, and chip packs that only a completed purchase pays.
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
